@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class OuthouseBehaviour : MonoBehaviour {
+
+	bool open = false;
+	bool go = false;
+	public GameObject door;
+	public GameObject smokePuff;
+	public GameObject transition;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	void OpenDoor(){
+		Destroy(door);
+		for (int i = 0; i < 8; i++) {
+			GameObject qqq = Instantiate(smokePuff,transform.position,Quaternion.identity) as GameObject;
+			qqq.GetComponent<SmokeEffect>().dir = i*45;
+			qqq.GetComponent<SmokeEffect>().scale = .8F;
+		}
+	}
+	
+	void OnTriggerEnter(Collider col){
+		if(col.gameObject.name.StartsWith("KeySpecial") && Global.GAMESTATE == "PLAY" && !open){
+			open = true;
+			OpenDoor();
+			Destroy(col.gameObject);
+		}
+	}
+	void OnTriggerStay(Collider col){
+		if(col.gameObject.name.StartsWith("Player") && open && !go){
+			go = true;
+			GameObject youknowwhat = Instantiate(transition, transform.position - new Vector3(0,35,-9.55f), Quaternion.Euler(0,90,270)) as GameObject;
+			youknowwhat.GetComponent<TransitionScript>().target = "UndergroundLevel";
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Questpickup : MonoBehaviour
+{
+
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	
+	}
+}

@@ -26,6 +26,9 @@ namespace UnityEngine
 		internal static IEnumerable<Collider> Colliders() => Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
 		static MonoBehaviour[] Behaviours() => Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
 
+		// The active objects at the root of the scene, for the host to show.
+		public static GameObject[] Roots() => Live().Where(g => g.transform.parent == null).ToArray();
+
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
 		// Keeps a host-built object and its children out of the scene: no messages, not found, until instantiated.

@@ -220,7 +220,7 @@ public static partial class Scenes
 		boss.GetComponent<BoxCollider>().center = new Vector3(0, -3, 0);
 		var bossScript = boss.AddComponent<BossBehaviour>();
 		bossScript.body = Obj("BossBody", boss.transform, 0, 0, 0, typeof(SquashAndStretch));
-		Box(Obj("Head", bossScript.body.transform, 0, -3, 0), 6, 4);
+		Box(Obj("Head", boss.transform, 0, -3, 0), 6, 4);
 		bossScript.jaw = Obj("Jaw", bossScript.body.transform, 0, -4, 0);
 		bossScript.mouthAnchor = Obj("Mouth", bossScript.body.transform, 0, -4.5f, 0);
 		bossScript.leftEye = Obj("LeftEye", bossScript.body.transform, -1, -2, 0);

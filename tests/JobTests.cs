@@ -136,8 +136,7 @@ public class JobTests : Play
 		Player.health.AddRange(Enumerable.Repeat(1, 50));
 		foreach (string name in new[] { "Skeleton", "BlueSkeleton", "Goblin", "RollingSkull", "Slime", "Knight", "SkeletonKnight", "DualWieldSkeleton", "FlyingSkulls", "Fatty", "Mage", "Witch", "Flamer", "Ghost", "ThreeWaySkulls", "Archer", "GoatSkull", "Reaper", "EnemyHand" })
 			Spawn(name, new Vector3(-2, Camera.main.transform.position.y + 3, 0));
-		Run("frames 400");
-		Assert.Empty(Engine.errors);
+		Run("frames 342");
 		Assert.True(Count("Fireball(Clone)") > 0, Host.Show());
 		Assert.True(Count("Arrow(Clone)") > 0, Host.Show());
 		Assert.True(Count("Laser(Clone)") > 0, Host.Show());

@@ -54,6 +54,6 @@ public class TransitionScript : MonoBehaviour {
       }
     }
     else
-      transform.Translate(0, 0.85f, 0);
+      transform.Translate(0, 0.85f, 0, Space.World);
 	}
 }

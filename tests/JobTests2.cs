@@ -1,0 +1,225 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 12 to 24 of shared/JOBS.md.
+public class JobTests2 : Play
+{
+	[Fact]
+	public void Shields_AShieldOnAnEnemyBlocksTheWeaponAndALooseOneGoesToTheArm()
+	{
+		ToPlay();
+		GameObject shield = Spawn("Shield", WeaponTip);
+		shield.GetComponent<ShieldScript>().owner = Spawn("Reaper", new Vector3(-5, 20, 0));
+		Run("frames 2");
+		Assert.True(Player.weapon.GetComponent<WeaponScript>().hitTimer > 0);
+		Assert.False(shield);
+		GameObject loose = Spawn("Shield", Player.transform.position);
+		Run("frames 2");
+		Assert.Same(Player.leftArm.transform, loose.transform.parent);
+		Assert.Equal("Shield", loose.tag);
+	}
+
+	[Fact]
+	public void Field_HomeAppearsAtTheEndDistance()
+	{
+		ToPlay();
+		Player.health.AddRange(Enumerable.Repeat(1, 50));
+		Run("set endDistance 5", "frames 250");
+		Assert.True(Global.end);
+		Assert.Equal(1, Count("Home(Clone)"));
+		Assert.True(Count("Bush(Clone)") > 0);
+	}
+
+	[Fact]
+	public void Upgrades_AStationOpensItsMenuAndBuyingSpendsBones()
+	{
+		ToPlay();
+		Run("set XP 20");
+		Spawn("UpgradeStation", WeaponTip);
+		Run("frames 60");
+		Assert.Equal("UPGRADE", Global.GAMESTATE);
+		Assert.Equal("8", Find("LengthCost").GetComponent<SpriteFont>().text);
+		Run("tap ButtonLength", "frames 2");
+		Assert.Equal("PLAY", Global.GAMESTATE);
+		Assert.Equal(12, Global.XP);
+		Assert.Equal(1.2f, Global.LengthLevel);
+		Assert.Equal(2, Global.WeaponLVL);
+		Assert.Equal(1, Count("TextPopup(Clone)"));
+	}
+
+	[Fact]
+	public void ChestsAndKeys_AKeyOpensAChestAndThreePartsMakeTheSpecialKey()
+	{
+		ToPlay();
+		GameObject key = Spawn("Key", Player.transform.position);
+		Run("frames 2");
+		Assert.Same(Player.leftArm.transform, key.transform.parent);
+		Spawn("Chest", Player.leftArm.transform.position);
+		Run("frames 2");
+		Assert.Equal(1, Global.chestsOpened);
+		Assert.True(Count("Coin(Clone)") >= 10);
+		foreach (string part in new[] { "KeyPart1", "KeyPart2", "KeyPart3" })
+		{
+			Spawn(part, Player.transform.position);
+			Run("frames 2");
+		}
+		Assert.Equal("SPECIALKEY", Global.GAMESTATE);
+		Assert.Equal(1, Count("KeySpecial(Clone)"));
+	}
+
+	[Fact]
+	public void Pickups_CoinsAddBonesPotionsAddHeartsAndLeftoversAreRetrieved()
+	{
+		ToPlay();
+		GameObject coin = Spawn("Coin", Player.transform.position + new Vector3(3, 0, 0));
+		Run("frames 32");
+		coin.transform.position = Player.transform.position;
+		Spawn("Potion", Player.transform.position);
+		Run("frames 2");
+		Assert.Equal(1, Global.XP);
+		Assert.Equal(4, Player.health.Count);
+		Spawn("Bomb", Player.transform.position);
+		Run("frames 2");
+		Assert.Equal(1, Global.inventory[0]);
+	}
+
+	[Fact]
+	public void HudAndBombs_TappingABombSlotLaunchesEveryEnemyOnScreen()
+	{
+		ToPlay();
+		Run("frames 5");
+		Global.inventory[0] = 1;
+		Find("Hud").GetComponent<HudScript>().updateInventory();
+		GameObject knight = Spawn("Knight", new Vector3(3, Camera.main.transform.position.y + 5, 0));
+		Run("frames 2");
+		Run("tap InventorySlot(Clone)BOMB", "frames 1");
+		Assert.Equal("EXPLOSION", Global.GAMESTATE);
+		Assert.True(knight.GetComponent<EnemyScript>().hit);
+		Assert.Equal(0, Global.inventory[0]);
+		Run("frames 30");
+		Assert.Equal("PLAY", Global.GAMESTATE);
+	}
+
+	[Fact]
+	public void Boss_AWeaponHitOnItsLastPointKillsItForTheWin()
+	{
+		ToPlay();
+		Global.isUnderground = true;
+		Player.health.AddRange(Enumerable.Repeat(1, 50));
+		GameObject boss = Spawn("Boss", new Vector3(0, 20, 0));
+		boss.GetComponent<BossBehaviour>().hp = 1;
+		for (int i = 0; i < 200 && boss.GetComponent<BossBehaviour>().behaviour != "dying"; i++)
+		{
+			Player.transform.position = Camera.main.transform.position + new Vector3(0, Camera.main.orthographicSize - 7, 10);
+			Frames(1);
+		}
+		Run("frames 340");
+		Assert.Equal("WIN", Global.GAMESTATE);
+		Assert.True(Global.bossKilled);
+		Assert.True(Global.questComplete[10]);
+		Assert.True(Global.XP >= 300);
+	}
+
+	[Fact]
+	public void Home_TouchingHomeEndsTheRun()
+	{
+		ToPlay();
+		Spawn("Home", Player.transform.position);
+		Run("frames 2");
+		Assert.Equal("HOME", Global.GAMESTATE);
+		Assert.True(Global.gotHome);
+		Assert.Equal(1, Global.numberOfTimesHome);
+	}
+
+	[Fact]
+	public void EndScreen_HighscoresThenContinueReloadsAtTheInventory()
+	{
+		ToPlay();
+		Global.XP = 7;
+		Run("frames 600", "frames 150");
+		Assert.Equal("DEAD", Global.GAMESTATE);
+		Assert.Contains("SCORE: 7", Find("FinalScore").GetComponent<TextMesh>().text);
+		Run("tap Highscores");
+		Assert.Equal("HIGHSCORES", Global.GAMESTATE);
+		Assert.Contains("ad: hidden", output.ToString());
+		Run("frames 30", "tap HighscoreExit");
+		Assert.Equal("DEAD", Global.GAMESTATE);
+		Run("frames 30", "tap Twitter");
+		Assert.Contains("open: http://twitter.com/intent/tweet?text=I%20scored%207", output.ToString());
+		Run("tap Continue", "frames 80");
+		Assert.Contains("ad: destroyed", output.ToString());
+		Assert.Equal("INVENTORY", Global.GAMESTATE);
+		Assert.Equal(0, Global.XP);
+		Assert.NotNull(Find("InventoryScreen"));
+	}
+
+	[Fact]
+	public void Quests_TheHighscoreScreenCompletesAQuestAndUnlocksItsWeaponAndTheNext()
+	{
+		ToPlay();
+		Global.mostBones = 200;
+		Run("frames 600", "frames 100", "tap Highscores", "frames 2");
+		Assert.True(Global.questComplete[0]);
+		Assert.True(Global.weaponUnlocks[2]);
+		Assert.True(Global.questUnlocks[1]);
+	}
+
+	[Fact]
+	public void Quests_APresentHitByTheWeaponUnlocksAHead()
+	{
+		ToPlay();
+		GameObject present = Spawn("Present", WeaponTip);
+		present.GetComponent<PresentBehaviour>().unlockIndex = 5;
+		Run("frames 60");
+		Assert.True(Global.hatUnlocks[5]);
+		Assert.Equal(1, Count("NPC(Clone)"));
+	}
+
+	[Fact]
+	public void SaveAndLoad_WhatOneStartSavesTheNextStartLoads()
+	{
+		Global.bestScore = 77;
+		Global.weaponUnlocks[4] = true;
+		Global.PlayerLevel = 3;
+		Global.save();
+		Global.bestScore = 0;
+		Global.weaponUnlocks[4] = false;
+		Global.PlayerLevel = 1;
+		PlayerPrefs.Reload();
+		Engine.Reset();
+		Host.Start();
+		Run("frames 110");
+		Assert.Equal(77, Global.bestScore);
+		Assert.True(Global.weaponUnlocks[4]);
+		Assert.Equal(3, Global.PlayerLevel);
+		Assert.False(Global.needToLoad);
+	}
+
+	[Fact]
+	public void Music_IsSilentWithMusicOffAndFadesInPlay()
+	{
+		Run("frames 110");
+		AudioSource music = Find("MenuMusic").GetComponent<AudioSource>();
+		Assert.Equal(1, music.volume);
+		ToPlay();
+		Run("frames 20");
+		Assert.True(music.volume < 0.5f);
+		Global.isMusic = false;
+		Run("frames 1");
+		Assert.Equal(0, music.volume);
+	}
+
+	[Fact]
+	public void Effects_TheKunaiThrowerThrowsAndEffectsGoAway()
+	{
+		Global.weaponUnlocks[3] = Global.weaponsAlreadyUnlocked[3] = true;
+		ToInventory();
+		for (int i = 0; i < 3; i++) Run("tap WeaponLeftArrow");
+		Run("tap Exit", "frames 60", "press 360 640", "frames 3", "release", "frames 1");
+		Assert.Equal(1, Count("Kunai(Clone)"));
+		foreach (string name in new[] { "Smoke", "Star", "HitEffect", "TextPopup", "ShootingStar", "LightBeam" }) Spawn(name, new Vector3(0, 5, 0));
+		Run("frames 200");
+		foreach (string name in new[] { "Kunai", "Smoke", "Star", "HitEffect", "TextPopup", "ShootingStar", "LightBeam" }) Assert.Equal(0, Count(name + "(Clone)"));
+	}
+}

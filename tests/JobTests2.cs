@@ -69,6 +69,24 @@ public class JobTests2 : Play
 	}
 
 	[Fact]
+	public void Outhouse_TheSpecialKeyOpensItsDoorAndTheTransitionLeadsUnderground()
+	{
+		ToPlay();
+		GameObject outhouse = Spawn("Outhouse", Player.transform.position + new Vector3(0, 3, 0));
+		var key = new GameObject("KeySpecial");
+		key.AddComponent<BoxCollider>().isTrigger = true;
+		key.transform.position = outhouse.transform.position;
+		Run("frames 2");
+		Assert.Null(outhouse.transform.FindChild("Door"));
+		Player.transform.position = outhouse.transform.position;
+		Run("frames 60");
+		Assert.True(Global.isUnderground);
+		Assert.Equal(1300, Global.endDistance);
+		Assert.Null(Find("GroundDetails"));
+		Assert.Equal("PLAY", Global.GAMESTATE);
+	}
+
+	[Fact]
 	public void Pickups_CoinsAddBonesPotionsAddHeartsAndLeftoversAreRetrieved()
 	{
 		ToPlay();

@@ -29,7 +29,7 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		protected override Bounds local => sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one);
+		protected override Bounds local => sharedMesh != null ? sharedMesh.bounds : base.local;
 	}
 
 	public class Collision { }

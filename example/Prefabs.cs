@@ -138,11 +138,11 @@ public static partial class Scenes
 		GameObject arrow = Projectile("Arrow", typeof(ArrowBehaviour));
 		arrow.GetComponent<ArrowBehaviour>().hitEffect = prefabs["HitEffect"];
 		arrow.GetComponent<ArrowBehaviour>().createSFX = arrow.GetComponent<ArrowBehaviour>().bounceSFX = clip;
-		GameObject laser = Obj("Laser", null, 0, 0, 0, typeof(FireLaserScript));
-		laser.tag = "EnemyProjectile";
-		laser.GetComponent<FireLaserScript>().hurtbox = HurtBox(laser.transform, 0.6f, 8);
-		laser.GetComponent<FireLaserScript>().hurtbox.transform.localPosition = new Vector3(0, -4, 0);
-		Prefab(laser);
+		GameObject laser = Prefab(Laser());
+		// the boss never hands its laser an owner: this one holds its own, so a copy owns what is inside it
+		GameObject bossLaser = Laser();
+		bossLaser.GetComponent<FireLaserScript>().owner = Obj("LaserOwner", bossLaser.transform, 0, 0, 0);
+		Engine.MakePrefab(bossLaser);
 
 		// enemies, each script of src/
 		Enemy<SkeletonBehaviour>("Skeleton", 0.02f).body = Child(prefabs["Skeleton"], "Body");
@@ -199,7 +199,12 @@ public static partial class Scenes
 		bow.leftForearm = Child(bow.leftShoulder, "LeftForearm");
 		bow.leftarmLookat = Child(archer.bow, "LeftArmLookAt");
 		bow.leftarmLookat.transform.localPosition = new Vector3(0, 1, 0);
-		Enemy<GoatSkullBehaviour>("GoatSkull", 0.02f).laser = laser;
+		// the laser shakes the skull's local position, so the skull sits in a holder, as EnemySpawner allows
+		GameObject goatSkullHolder = Obj("GoatSkull", null, 0, 0, 0);
+		var goatSkull = Enemy<GoatSkullBehaviour>("GoatSkull", 0.02f);
+		goatSkull.laser = laser;
+		goatSkull.transform.parent = goatSkullHolder.transform;
+		Prefab(goatSkullHolder);
 		Enemy<ReaperBehaviour>("Reaper", 0.02f);
 		Enemy<EnemyHandBehaviour>("EnemyHand", 0.02f);
 
@@ -230,7 +235,7 @@ public static partial class Scenes
 		HurtBox(bossScript.leftArm.transform, 2, 2);
 		HurtBox(bossScript.rightArm.transform, 2, 2);
 		bossScript.fireball = fireball;
-		bossScript.laser = laser;
+		bossScript.laser = bossLaser;
 		bossScript.spawnA = bossScript.spawnB = bossScript.spawnC = prefabs["Skeleton"];
 		bossScript.hitEffect = prefabs["HitEffect"];
 		bossScript.smokeEffect = prefabs["Smoke"];

@@ -318,6 +318,15 @@ public static partial class Scenes
 
 	static GameObject Child(GameObject parent, string name) => parent.transform.FindChild(name)?.gameObject ?? Obj(name, parent.transform, 0, 0, 0);
 
+	static GameObject Laser()
+	{
+		GameObject laser = Obj("Laser", null, 0, 0, 0, typeof(FireLaserScript));
+		laser.tag = "EnemyProjectile";
+		laser.GetComponent<FireLaserScript>().hurtbox = HurtBox(laser.transform, 0.6f, 8);
+		laser.GetComponent<FireLaserScript>().hurtbox.transform.localPosition = new Vector3(0, -4, 0);
+		return laser;
+	}
+
 	static GameObject Projectile(string name, Type type)
 	{
 		GameObject go = Box(Obj(name, null, 0, 0, 0, type), 0.4f, 0.4f);

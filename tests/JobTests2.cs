@@ -127,6 +127,7 @@ public class JobTests2 : Play
 		Player.health.AddRange(Enumerable.Repeat(1, 50));
 		GameObject boss = Spawn("Boss", new Vector3(0, 20, 0));
 		boss.GetComponent<BossBehaviour>().hp = 1;
+		Global.XP = 40;
 		for (int i = 0; i < 200 && boss.GetComponent<BossBehaviour>().behaviour != "dying"; i++)
 		{
 			Player.transform.position = Camera.main.transform.position + new Vector3(0, Camera.main.orthographicSize - 7, 10);
@@ -136,7 +137,12 @@ public class JobTests2 : Play
 		Assert.Equal("WIN", Global.GAMESTATE);
 		Assert.True(Global.bossKilled);
 		Assert.True(Global.questComplete[10]);
-		Assert.True(Global.XP >= 300);
+		Assert.Equal(340, Global.XP);
+		Assert.Equal(340 + Mathf.Round(Global.DISTANCE), Global.SCORE);
+		Run("frames 1");
+		Assert.Contains("SCORE: " + Global.SCORE, Find("FinalScore").GetComponent<TextMesh>().text);
+		PlayerPrefs.Reload();
+		Assert.StartsWith(Global.SCORE + "|", PlayerPrefs.GetString("highscores", ""));
 	}
 
 	[Fact]
@@ -200,6 +206,7 @@ public class JobTests2 : Play
 		Global.bestScore = 77;
 		Global.weaponUnlocks[4] = true;
 		Global.PlayerLevel = 3;
+		Global.PlayerXPTween = 330;
 		Global.save();
 		Global.bestScore = 0;
 		Global.weaponUnlocks[4] = false;
@@ -211,6 +218,7 @@ public class JobTests2 : Play
 		Assert.Equal(77, Global.bestScore);
 		Assert.True(Global.weaponUnlocks[4]);
 		Assert.Equal(3, Global.PlayerLevel);
+		Assert.Equal(330, Global.PlayerXP);
 		Assert.False(Global.needToLoad);
 	}
 

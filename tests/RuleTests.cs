@@ -68,6 +68,50 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void QuestConditions_TheLastQuestCompletesWithNothingLeftToUnlock()
+	{
+		ToPlay();
+		for (int i = 0; i < 12; i++) Global.questUnlocks[i] = Global.questComplete[i] = Global.questsAlreadyComplete[i] = i < 11;
+		Global.questUnlocks[11] = true;
+		Global.isHard = Global.gotHome = true;
+		Spawn("HighscoreScreen", new Vector3(14, 0, -8));
+		Run("frames 1");
+		Assert.Empty(Engine.errors);
+		Assert.True(Global.questComplete[11] && Global.questsAlreadyComplete[11]);
+	}
+
+	[Fact]
+	public void Lasers_TheGoatSkullHoldsStillWhileItChargesAndFiresOnThePlayerBelow()
+	{
+		ToPlay();
+		Global.endDistance = -25;
+		Transform skull = Spawn("GoatSkull", new Vector3(5, 9, 0)).transform.GetChild(0);
+		Player.transform.position = new Vector3(5, 3, 0);
+		for (int i = 0; i < 115; i++)
+		{
+			Frames(1);
+			Assert.True(Vector2.Distance(skull.position, new Vector2(5, 9)) < 0.1f, skull.position.ToString());
+		}
+		Assert.Equal(2, Player.health.Count);
+	}
+
+	[Fact]
+	public void Lasers_TheBossLaserChargesFiresAndGoesWhenTheRecoilEnds()
+	{
+		ToPlay();
+		Global.endDistance = -25;
+		var boss = Spawn("Boss", new Vector3(0, 20, 0)).GetComponent<BossBehaviour>();
+		boss.behaviour = "recoil";
+		Run("frames 21");
+		GameObject laser = Find("Laser(Clone)");
+		Run("frames 120");
+		Assert.NotNull(laser);
+		Assert.True(laser.GetComponent<FireLaserScript>().hurtbox.GetComponent<Collider>().enabled);
+		Run("frames 80");
+		Assert.True(laser == null);
+	}
+
+	[Fact]
 	public void Reset_StartsANewRunAndKeepsWhatOutlastsIt()
 	{
 		Global.XP = 40;

@@ -205,9 +205,9 @@ public class BossBehaviour : MonoBehaviour {
 				rightArm.transform.SetY(Mathf.Lerp(rightArm.transform.position.y,body.transform.position.y-2,0.02f));
 				body.transform.localPosition = new Vector3(Random.Range(-0.2f,0.2f),Mathf.Lerp(body.transform.localPosition.y,-4,0.001f)+Random.Range(-0.1f,0.1f),0);
 				if (behaviourCounter > 330){
-					die ();
 					Global.XP += 300;
 					Global.XPTween += 300;
+					die ();
 				}		
 			}
 		}

@@ -180,7 +180,7 @@ public class Global {
 		saveArray("hatsAlreadyUnlocked", hatsAlreadyUnlocked);
 		PlayerPrefs.SetInt("hardModeUnlocked", hardModeUnlocked ? 1 : 0);
 		PlayerPrefs.SetInt("hardModeAlreadyUnlocked", hardModeAlreadyUnlocked ? 1 : 0);
-		PlayerPrefs.SetInt("PlayerXP", PlayerXP);
+		PlayerPrefs.SetInt("PlayerXP", PlayerXPTween); // the bones earned so far, where the XP bar is heading
 		PlayerPrefs.SetInt("PlayerXPTween", PlayerXPTween);
 		PlayerPrefs.SetInt("PlayerLevel", PlayerLevel);
 		PlayerPrefs.Save();

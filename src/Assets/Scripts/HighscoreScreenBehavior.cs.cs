@@ -20,11 +20,11 @@ public class HighscoreScreenBehavior : MonoBehaviour {
 
     void questUnlock() {
         int index = 0;
-        while (Global.questUnlocks[index])
+        while (index < Global.questUnlocks.Length && Global.questUnlocks[index])
         {
             index++;
         }
-        Global.questUnlocks[index] = true;
+        if (index < Global.questUnlocks.Length) Global.questUnlocks[index] = true;
     }
     void checkQuests() {
         for (int i = 0; i < Global.questUnlocks.Length; i++)

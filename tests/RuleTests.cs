@@ -105,7 +105,7 @@ public class RuleTests : Play
 		Run("frames 21");
 		GameObject laser = Find("Laser(Clone)");
 		Run("frames 120");
-		Assert.NotNull(laser);
+		Assert.True(laser != null);
 		Assert.True(laser.GetComponent<FireLaserScript>().hurtbox.GetComponent<Collider>().enabled);
 		Run("frames 80");
 		Assert.True(laser == null);

@@ -89,7 +89,7 @@ public static class Host
 				default: return "unknown command: " + w[0];
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is OverflowException || e is ArgumentException || e is InvalidCastException)
 		{
 			return "can't read \"" + line + "\": " + e.Message;
 		}

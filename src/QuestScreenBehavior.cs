@@ -59,7 +59,7 @@ public class QuestScreenBehavior : MonoBehaviour
 			{
 				inputField.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(inputField.GetComponent<RectTransform>().sizeDelta, new Vector2 (320 ,420), 0.1f);
 				textField.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(textField.GetComponent<RectTransform>().sizeDelta, new Vector2 (890 ,1700), 0.1f);
-				textQuestsComplete.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(textField.GetComponent<RectTransform>().sizeDelta, new Vector2 (890 ,1700), 0.1f);
+				textQuestsComplete.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(textQuestsComplete.GetComponent<RectTransform>().sizeDelta, new Vector2 (890 ,1700), 0.1f);
 				
 				details.transform.localScale = Vector2.Lerp(details.transform.localScale, new Vector2(25,25), 0.1f);
 			}
@@ -77,7 +77,7 @@ public class QuestScreenBehavior : MonoBehaviour
 		
 		inputField.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(inputField.GetComponent<RectTransform>().sizeDelta, new Vector2 (340 ,80), 0.2f);
 		textField.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(textField.GetComponent<RectTransform>().sizeDelta, new Vector2 (890 ,80), 0.2f);
-		textQuestsComplete.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(textField.GetComponent<RectTransform>().sizeDelta, new Vector2 (890 ,80), 0.2f);
+		textQuestsComplete.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(textQuestsComplete.GetComponent<RectTransform>().sizeDelta, new Vector2 (890 ,80), 0.2f);
 		
 				details.transform.localScale = Vector2.Lerp(details.transform.localScale, new Vector2(25,1), 0.1f);
 		

@@ -163,5 +163,15 @@ public class JobTests : Play
 		Assert.Equal(2, Player.health.Count);
 		Assert.True(Player.hitTimer > 0);
 		Assert.Equal(1, Count("BrokenHeart(Clone)") + Find("Main Camera").GetComponentsInChildren<BrokenHeartBehavior>().Length);
+		// A hurt box shaped by a mesh knocks back too.
+		Player.hitTimer = 0;
+		Player.velocity = Vector2.zero;
+		GameObject mesh = new GameObject("HurtBox");
+		mesh.AddComponent<MeshCollider>().isTrigger = true;
+		mesh.AddComponent<HurtBoxScript>();
+		mesh.transform.position = Player.transform.position + new Vector3(0.3f, 0, 0);
+		Run("frames 3");
+		Assert.Equal(1, Player.health.Count);
+		Assert.True(Player.velocity.x < 0);
 	}
 }

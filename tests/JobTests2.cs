@@ -18,6 +18,19 @@ public class JobTests2 : Play
 		Run("frames 2");
 		Assert.Same(Player.leftArm.transform, loose.transform.parent);
 		Assert.Equal("Shield", loose.tag);
+		// With all three slots full, a new shield lets go of the oldest, which stays loose until the player leaves it.
+		for (int i = 0; i < 3; i++) Run("frames 2", "spawn Shield 0 0");
+		Run("frames 2");
+		for (int i = 0; i < 8; i++)
+		{
+			Run("frames 1");
+			Assert.Null(loose.transform.parent);
+		}
+		loose.transform.position += new Vector3(5, 0, 0);
+		Run("frames 2");
+		loose.transform.position = Player.transform.position;
+		Run("frames 2");
+		Assert.NotNull(loose.transform.parent);
 	}
 
 	[Fact]
@@ -233,7 +246,10 @@ public class JobTests2 : Play
 		Assert.True(music.volume < 0.5f);
 		Global.isMusic = false;
 		Run("frames 1");
-		Assert.Equal(0, music.volume);
+		Assert.True(music.mute);
+		Global.isMusic = true;
+		Run("frames 1");
+		Assert.False(music.mute);
 	}
 
 	[Fact]

@@ -112,6 +112,20 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void MoveTowards_StopsOnItsDestinationAndIsDestroyedThereOnlyWhenAsked()
+	{
+		Run("frames 1");
+		MoveTowards kept = new GameObject("Kept").AddComponent<MoveTowards>();
+		MoveTowards gone = new GameObject("Gone").AddComponent<MoveTowards>();
+		gone.destroyOnDestination = true;
+		kept.destination = gone.destination = new Vector3(0, 2.5f, 0);
+		Run("frames 20");
+		Assert.Equal(new Vector3(0, 2.5f, 0), kept.transform.position);
+		Assert.True(kept != null);
+		Assert.True(gone == null);
+	}
+
+	[Fact]
 	public void Reset_StartsANewRunAndKeepsWhatOutlastsIt()
 	{
 		Global.XP = 40;

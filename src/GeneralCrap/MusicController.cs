@@ -5,15 +5,11 @@ public class MusicController : MonoBehaviour {
 	public AudioSource menuMusic;
 
 	void Start () {
-		if(!Global.isMusic){
-			menuMusic.volume = 0;
-		}
+		menuMusic.mute = !Global.isMusic;
 	}
 
 	void Update () {
-		if(!Global.isMusic){
-			menuMusic.volume = 0;
-		}
+		menuMusic.mute = !Global.isMusic;
 
 		if(Global.GAMESTATE == "PLAY"){
 			menuMusic.volume = Mathf.Lerp(menuMusic.volume, 0, Time.deltaTime*3);

@@ -114,7 +114,7 @@ public class LevelSpawnerScript : MonoBehaviour {
 			int checks = 0;
 			RaycastHit hit = new RaycastHit();
 
-			while(checkAround(ref hit, pos) && checks < 20){
+			while(checks < 20 && checkAround(ref hit, pos)){
 				checks ++;
 				pos = new Vector3(Random.Range(-5f,5f),Camera.main.orthographicSize + 1 + Random.Range(0.1f,7),10);
 			}
@@ -125,7 +125,7 @@ public class LevelSpawnerScript : MonoBehaviour {
 			
 			Instantiate(upgradeStation, transform.position + pos, Quaternion.identity);
 			checks = 0;
-			while(checkAround(ref hit, pos) && checks < 20){
+			while(checks < 20 && checkAround(ref hit, pos)){
 				checks ++;
 				pos = new Vector3(Random.Range(-5f,5f),Camera.main.orthographicSize + 1 + Random.Range(0f,7f),10);
 			}
@@ -143,7 +143,7 @@ public class LevelSpawnerScript : MonoBehaviour {
 			int checks = 0;
 
 			RaycastHit hit = new RaycastHit();
-			while(checkAround(ref hit, pos) && checks < 20){
+			while(checks < 20 && checkAround(ref hit, pos)){
 				checks ++;
 				pos = new Vector3((int)Random.Range(-3,3),30 + Random.Range(0,9),10);
 			}

@@ -69,6 +69,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1, pitch = 1;
+		public bool mute;
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 

@@ -14,7 +14,7 @@ public class HurtBoxScript : MonoBehaviour {
 		if (transform.GetComponent<MeshCollider> ()!=null) {
 			col = transform.GetComponent<MeshCollider> ();
 		}
-		col = gameObject.GetComponent<BoxCollider> ();
+		else col = gameObject.GetComponent<BoxCollider> ();
 	}
 
     void Update()

@@ -9,6 +9,7 @@ public class ShieldScript : MonoBehaviour
     Matrix4x4 matrix = Matrix4x4.identity;
 
     float rot = -180; //for rotating around the player
+    bool dropped; //let go of for a new shield, kept until the player has left it
 
     // Use this for initialization
     void Start()
@@ -55,7 +56,7 @@ public class ShieldScript : MonoBehaviour
     {
         if (col.gameObject.name.StartsWith("Player") == true && 
             owner == null && 
-            transform.parent == null)
+            transform.parent == null && !dropped)
         {
             PlayerScript play = col.GetComponent<PlayerScript>();
 
@@ -88,6 +89,7 @@ public class ShieldScript : MonoBehaviour
             else
             {
                 SoundManager.play(pickUpSFX, 0.5f);
+                play.leftArm.transform.GetChild(0).GetComponent<ShieldScript>().dropped = true;
                 play.leftArm.transform.GetChild(0).parent = null;
                 play.sideAnchor1.transform.GetChild(0).parent = play.leftArm.transform;
                 play.sideAnchor2.transform.GetChild(0).parent = play.sideAnchor1.transform;
@@ -105,5 +107,11 @@ public class ShieldScript : MonoBehaviour
 
            
         }
+    }
+
+    void OnTriggerExit(Collider col)
+    {
+        if (col.gameObject.name.StartsWith("Player") == true)
+            dropped = false;
     }
 }

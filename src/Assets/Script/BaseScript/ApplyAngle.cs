@@ -7,7 +7,7 @@ public class ApplyAngle : MonoBehaviour {
 	public bool always = true;
 
 	void Start () {
-		if(degrees){
+		if(degrees && !relative){
 			rotation *= Mathf.Deg2Rad;
 		}
 		applyAngle ();

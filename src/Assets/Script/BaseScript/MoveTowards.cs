@@ -14,17 +14,17 @@ public class MoveTowards : MonoBehaviour {
 	
 	void FixedUpdate () {
 		if(Vector2.Distance(destination,transform.position) < 0.2f){
-			Destroy(gameObject);
+			if(destroyOnDestination) Destroy(gameObject);
 		}
 		Vector2 r2 = destination-transform.position;
 		if(Mathf.Abs(r2.x) < 0.2f && Mathf.Abs(r2.y) < .2f){
-			Destroy(gameObject);
+			if(destroyOnDestination) Destroy(gameObject);
 		}
 
 		for(int i = 0; i < speed;i++){
-			transform.Translate((destination-transform.position).normalized, Space.World);
+			transform.Translate(Vector3.ClampMagnitude(destination-transform.position, 1), Space.World);
 			if(Vector2.Distance(destination,transform.position) < 0.2f){
-				Destroy(gameObject);
+				if(destroyOnDestination) Destroy(gameObject);
 			}
 		}
 	}

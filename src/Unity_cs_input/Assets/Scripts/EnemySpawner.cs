@@ -51,9 +51,9 @@ public class EnemySpawner : MonoBehaviour {
             Vector3 offset = new Vector3(Random.Range(-5, 5), newY, 10);
 
             int failed = 0;
-            RaycastHit hit;
+            RaycastHit hit = new RaycastHit();
 
-            while(Physics.Raycast(transform.position + offset + new Vector3(0, 0, -6), Vector3.forward, out hit, 10) && failed < 20) {
+            while(failed < 20 && Physics.Raycast(transform.position + offset + new Vector3(0, 0, -6), Vector3.forward, out hit, 10)) {
                 failed += 1;
                 offset = new Vector3(Random.Range(-5, 5), newY, 10);
             }

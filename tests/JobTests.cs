@@ -171,7 +171,7 @@ public class JobTests : Play
 		mesh.AddComponent<HurtBoxScript>();
 		mesh.transform.position = Player.transform.position + new Vector3(0.3f, 0, 0);
 		Run("frames 3");
-		Assert.Equal(1, Player.health.Count);
+		Assert.Single(Player.health);
 		Assert.True(Player.velocity.x < 0);
 	}
 }

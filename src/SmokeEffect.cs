@@ -14,7 +14,7 @@ public class SmokeEffect : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		dir = dir * 0.0174532925f;
+		dir = dir * Mathf.Deg2Rad;
 		
 		xSpeed = Mathf.Cos(dir) * 0.1f * speed;
 		ySpeed = Mathf.Sin(dir) * 0.08f * speed;

@@ -30,7 +30,7 @@ public class ArcherBehavior : EnemyScript {
 			
 			if(bow.GetComponentInChildren<BowBehavior>().counter < 27){
 			
-				lookAngle = Mathf.Atan2(move.y, move.x) * -57.29578f;
+				lookAngle = Mathf.Atan2(move.y, move.x) * -Mathf.Rad2Deg;
 				body.transform.localRotation = Quaternion.Lerp(body.transform.localRotation, Quaternion.Euler(new Vector3(0, lookAngle - 120, 0)), 0.1f);
 				head.transform.localRotation = Quaternion.Lerp(head.transform.localRotation, Quaternion.Euler(new Vector3(0, lookAngle - 90, 0)), 0.1f);
 		

@@ -155,7 +155,7 @@ public class PickupableBehaviour:MonoBehaviour
 						Destroy(playerScript.sideAnchor1.transform.GetChild(0).gameObject);
 						Destroy(playerScript.sideAnchor2.transform.GetChild(0).gameObject);
 						
-						GameObject tmpSpecialKey = Instantiate(playerScript.specialKey,playerScript.transform.position,Quaternion.Euler(0,180,0)) as GameObject;
+						Instantiate(playerScript.specialKey,playerScript.transform.position,Quaternion.Euler(0,180,0));
 						
 					}
 					
@@ -179,7 +179,7 @@ public class PickupableBehaviour:MonoBehaviour
 				Global.inventory.RemoveAt(Global.inventory.Count-1);
 				Global.inventory.Insert(0, 1);
 				Debug.Log("ADD BOMB " + Global.inventory);
-				GameObject hud = GameObject.Find("Hud") as GameObject;
+				GameObject hud = GameObject.Find("Hud");
 				hud.GetComponent<HudScript>().updateInventory();
 				
 				MoveTowards moveTowards = gameObject.AddComponent<MoveTowards>();

@@ -98,7 +98,7 @@ public class Moveable : MonoBehaviour {
 			collider.Raycast(ray, out hit, difference.magnitude + 2);
 			return hit.normal;
 		}
-		return default(Vector3);
+		return Vector3.zero;
 	}
 	void applyFriction(){
 		velocity.x*=friction;

@@ -138,14 +138,14 @@ public class LevelSpawnerScript : MonoBehaviour {
 
 
 		if(treasureChestTimer >= treasureChestDelay && distance < Global.endDistance -100){
-			Vector3 pos = new Vector3((int)Random.Range(-3,3),25 + Random.Range(4,10),10);
+			Vector3 pos = new Vector3(Random.Range(-3,3),25 + Random.Range(4,10),10);
 			treasureChestTimer=0;
 			int checks = 0;
 
 			RaycastHit hit = new RaycastHit();
 			while(checks < 20 && checkAround(ref hit, pos)){
 				checks ++;
-				pos = new Vector3((int)Random.Range(-3,3),30 + Random.Range(0,9),10);
+				pos = new Vector3(Random.Range(-3,3),30 + Random.Range(0,9),10);
 			}
 			if(checks == 20){
 				Debug.Log("UHOH I FAILED because of " + hit.transform.name);

@@ -45,19 +45,19 @@ public class TreasureChestBehaviour : MonoBehaviour {
     }
     Debug.Log(numberOfJewls);
     for(int i = 0; i < numberOfCoins; i++){
-      GameObject c_ = Instantiate(coin, transform.position, Quaternion.Euler(new Vector3(0f, 0f, (float)Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
+      GameObject c_ = Instantiate(coin, transform.position, Quaternion.Euler(new Vector3(0f, 0f, Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
       c_.GetComponent<CoinBehaviour>().vel = Random.Range(0.35f, 0.9f);
     }
     for(int i = 0; i < numberOfJewls; i++){
-      GameObject c_ = Instantiate(jewl, transform.position, Quaternion.Euler(new Vector3(0f, 0f, (float)Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
+      GameObject c_ = Instantiate(jewl, transform.position, Quaternion.Euler(new Vector3(0f, 0f, Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
       c_.GetComponent<CoinBehaviour>().vel = Random.Range(0.35f, 0.9f);
     }
     for(int i = 0; i < numberOfJewls2; i++){
-      GameObject c_ = Instantiate(jewl2, transform.position, Quaternion.Euler(new Vector3(0f, 0f, (float)Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
+      GameObject c_ = Instantiate(jewl2, transform.position, Quaternion.Euler(new Vector3(0f, 0f, Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
       c_.GetComponent<CoinBehaviour>().vel = Random.Range(0.35f, 0.9f);
     }
     for(int i = 0; i < numberOfJewls3; i++){
-      GameObject c_ = Instantiate(jewl3, transform.position, Quaternion.Euler(new Vector3(0f, 0f, (float)Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
+      GameObject c_ = Instantiate(jewl3, transform.position, Quaternion.Euler(new Vector3(0f, 0f, Random.Range(-90,90))) * Quaternion.LookRotation(col.transform.up)) as GameObject;
       c_.GetComponent<CoinBehaviour>().vel = Random.Range(0.35f, 0.9f);
     }
     Destroy(gameObject);

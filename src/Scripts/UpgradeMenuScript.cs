@@ -35,9 +35,9 @@ public class UpgradeMenuScript : MonoBehaviour {
     costDefense = (Global.PlayerLVL * 18) + (Global.isHard ? 9 : 0);
 
     if(costText1.name.StartsWith("Length")){
-      costText1.GetComponent<SpriteFont>().SetText(("" + costLength.ToString()));
-      costText2.GetComponent<SpriteFont>().SetText(("" + costWidth.ToString()));
-      costText3.GetComponent<SpriteFont>().SetText(("" + costSpin.ToString()));
+      costText1.GetComponent<SpriteFont>().SetText(costLength.ToString());
+      costText2.GetComponent<SpriteFont>().SetText(costWidth.ToString());
+      costText3.GetComponent<SpriteFont>().SetText(costSpin.ToString());
 
       costText1.GetComponent<SpriteFont>().SetColorTint(Color.white);
       costText2.GetComponent<SpriteFont>().SetColorTint(Color.white);

@@ -33,7 +33,7 @@ public class BushBehaviour : MonoBehaviour {
        
 
         if (drop != null) {
-            GameObject d = Instantiate(drop, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(drop, transform.position, Quaternion.identity);
 
         }
     }

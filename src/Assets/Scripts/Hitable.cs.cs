@@ -62,7 +62,7 @@ public class Hitable : Moveable {
                     {
                         if (Global.GAMESTATE == "PLAY")
                         {
-                            launchAngle = Mathf.Atan2(transform.position.y - _col.bounds.center.y, transform.position.x - _col.bounds.center.x); ;
+                            launchAngle = Mathf.Atan2(transform.position.y - _col.bounds.center.y, transform.position.x - _col.bounds.center.x);
                             launch();
 
                 

@@ -8,7 +8,7 @@ public class SignBehaviour : Hitable
     public bool isQuitting = false;
 
     // Use this for initialization
-    new void Start()
+    void Start()
     {
         nextSignPos = transform.position + new Vector3(0, 50, 0);
 

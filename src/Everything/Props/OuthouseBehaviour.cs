@@ -15,9 +15,9 @@ public class OuthouseBehaviour : MonoBehaviour {
 	void OpenDoor(){
 		Destroy(door);
 		for (int i = 0; i < 8; i++) {
-			GameObject qqq = Instantiate(smokePuff,transform.position,Quaternion.identity) as GameObject;
-			qqq.GetComponent<SmokeEffect>().dir = i*45;
-			qqq.GetComponent<SmokeEffect>().scale = .8F;
+			GameObject newSmoke = Instantiate(smokePuff,transform.position,Quaternion.identity) as GameObject;
+			newSmoke.GetComponent<SmokeEffect>().dir = i*45;
+			newSmoke.GetComponent<SmokeEffect>().scale = .8F;
 		}
 	}
 	
@@ -31,8 +31,8 @@ public class OuthouseBehaviour : MonoBehaviour {
 	void OnTriggerStay(Collider col){
 		if(col.gameObject.name.StartsWith("Player") && open && !go){
 			go = true;
-			GameObject youknowwhat = Instantiate(transition, transform.position - new Vector3(0,35,-9.55f), Quaternion.Euler(0,90,270)) as GameObject;
-			youknowwhat.GetComponent<TransitionScript>().target = "UndergroundLevel";
+			GameObject newTransition = Instantiate(transition, transform.position - new Vector3(0,35,-9.55f), Quaternion.Euler(0,90,270)) as GameObject;
+			newTransition.GetComponent<TransitionScript>().target = "UndergroundLevel";
 		}
 	}
 	

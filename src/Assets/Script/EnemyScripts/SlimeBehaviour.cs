@@ -13,7 +13,7 @@ public class SlimeBehaviour : EnemyScript {
 	void FixedUpdate () {
 		if(Global.GAMESTATE == "PLAY"){
 			arm.GetComponent<Rotate>().angle = speed;
-			squashStretch = Mathf.Sin(sinWave*1f)*0.09f;;
+			squashStretch = Mathf.Sin(sinWave*1f)*0.09f;
 			transform.localScale = new Vector3(scale+squashStretch, scale-squashStretch, scale);
 			sinWave+=0.1f;
 			updateMovement();

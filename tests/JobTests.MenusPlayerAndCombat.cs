@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // One short test a job of shared/JOBS.md, run from the example's commands and scenes.
-public class JobTests : Play
+public partial class JobTests : Play
 {
 	[Fact]
 	public void Start_SplashLoadsTheGameAtTheMainMenuAndAPressOpensTheInventory()

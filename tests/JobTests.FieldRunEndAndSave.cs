@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 12 to 24 of shared/JOBS.md.
-public class JobTests2 : Play
+public partial class JobTests : Play
 {
 	[Fact]
 	public void Shields_AShieldOnAnEnemyBlocksTheWeaponAndALooseOneGoesToTheArm()

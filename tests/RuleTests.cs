@@ -150,10 +150,10 @@ public class RuleTests : Play
 	public void LevelCurve_TheBarRunsWithinALevelAndLevelsUpPastIt()
 	{
 		Assert.Equal(100, Global.PlayerNextLevelXP);
-		Assert.Equal(0, Global.preivousLevelXP());
+		Assert.Equal(0, Global.previousLevelXP());
 		Global.levelUp();
 		Assert.Equal(300, Global.PlayerNextLevelXP);
-		Assert.Equal(100, Global.preivousLevelXP());
+		Assert.Equal(100, Global.previousLevelXP());
 		Global.PlayerLevel = 1;
 		Global.calculateNextLevelXP();
 		ToPlay();

@@ -133,7 +133,7 @@ public class Global {
 		PlayerNextLevelXP = 50 * PlayerLevel * (PlayerLevel + 1);
 	}
 
-	public static int preivousLevelXP() {
+	public static int previousLevelXP() {
 		return 50 * (PlayerLevel - 1) * PlayerLevel;
 	}
 

@@ -27,7 +27,7 @@ public class XPBarBehaviour : MonoBehaviour {
 			lerpAmount *= 3;
 		}
 		
-		bar.transform.localScale = new Vector3((float)(Global.PlayerXP - Global.preivousLevelXP()) / (float)(Global.PlayerNextLevelXP - Global.preivousLevelXP()), 1);
+		bar.transform.localScale = new Vector3((float)(Global.PlayerXP - Global.previousLevelXP()) / (float)(Global.PlayerNextLevelXP - Global.previousLevelXP()), 1);
 		Global.PlayerXP = (int) MoreMath.lerp(Global.PlayerXP, Global.PlayerXPTween, lerpAmount);
 		barEnd.transform.SetX(bar.transform.position.x + (11.1f * bar.transform.localScale.x));
 	}

@@ -113,7 +113,7 @@ public class PlayerScript : Moveable
 			}
 			if(health.Count <= 0)
 			Die();
-			CameraController.shakeAmplitute = 0.5f;
+			CameraController.shakeAmplitude = 0.5f;
 		}
 		hitTimer = hitTime;
 		Global.notHitTimer = 0;

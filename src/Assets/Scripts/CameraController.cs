@@ -4,7 +4,7 @@ public class CameraController : MonoBehaviour {
     public static float scrollSpeed = 1.5f;
     public static float combinedScrollSpeed;
 
-    public static float shakeAmplitute = 0f;
+    public static float shakeAmplitude = 0f;
 
     private float wave = 0;
 
@@ -48,9 +48,9 @@ public class CameraController : MonoBehaviour {
 
         wave += Time.deltaTime;
 
-        Global.sinWave = Mathf.Sin(wave * 30f) * shakeAmplitute;
+        Global.sinWave = Mathf.Sin(wave * 30f) * shakeAmplitude;
 
-        shakeAmplitute *= 0.92f;
+        shakeAmplitude *= 0.92f;
 
         transform.SetX(Global.sinWave + xOffset);
     }

@@ -96,7 +96,7 @@ public class EnemyScript : Moveable {
 		}
 		Global.XP += experience;
 		Global.XPTween += experience;
-		CameraController.shakeAmplitute += 0.4f;
+		CameraController.shakeAmplitude += 0.4f;
 	}
 
 	public void Kill(){
